@@ -76,6 +76,7 @@ public class GameTests
         Run(40, "w");
         Assert.Equal(100f, Level.score.scorePenaltyTotal);
         float score = Level.score.levelScoreTotal;
+        Assert.Equal(-101f, score, 3); // straight ahead, one obstacle: travelled is gained
         Assert.Equal(Level.player.transform.position.z - 100 - Level.player.distanceTravelled, score);
         Run(1, "w");
         Assert.Equal("Score: " + (int)score, Level.score.scoreText.text);

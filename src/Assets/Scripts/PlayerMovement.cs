@@ -159,7 +159,7 @@ public class PlayerMovement : MonoBehaviour
 
     public void CalculateDistanceTravelled()
     {
-        distanceTravelled = distanceTravelled + Vector3.Distance(transform.position, lastPosition) * Time.deltaTime * 50;
+        distanceTravelled = distanceTravelled + Vector3.Distance(transform.position, lastPosition);
         lastPosition = transform.position;
     }
     private void GetYRotationAxis(){
