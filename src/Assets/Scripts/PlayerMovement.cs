@@ -104,7 +104,7 @@ public class PlayerMovement : MonoBehaviour
         
 
         GetYRotationAxis();
-        Vector3 _forwardRotation = new Vector3(_vertical, 0, 0) * 5f;
+        Vector3 _forwardRotation = new Vector3(_vertical, 0, 0) * lookSensitivity;
         ForwardRotation(_forwardRotation);
         Vector3 _rotation = new Vector3(0, _horisontal, 0) * 2f;
         Rotate(_rotation);
