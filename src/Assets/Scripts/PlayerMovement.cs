@@ -51,9 +51,6 @@ public class PlayerMovement : MonoBehaviour
         float _vertical = Input.GetAxisRaw("Mouse Y");
         float _horisontal = Input.GetAxisRaw("Mouse X");
 
-        bool mouseRollR = Input.GetKey("q");
-        bool mouseRollL = Input.GetKey("e");
-
         CalculateDistanceTravelled();
 
         if (keyInputW == true){
@@ -109,11 +106,11 @@ public class PlayerMovement : MonoBehaviour
         Vector3 _rotation = new Vector3(0, _horisontal, 0) * 2f;
         Rotate(_rotation);
 
-        if(mouseRollR == true){
+        if(keyInputQ == true){
             Vector3 _rollRotation = new Vector3(0, 0, 5f);
             Rotate(_rollRotation);
         }
-        if(mouseRollL == true){
+        if(keyInputE == true){
             Vector3 _rollRotation = new Vector3(0, 0, -5f);
             Rotate(_rollRotation);
         }
